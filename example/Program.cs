@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static class Program
 {
     // Enough for the title's wait, the wheel's animation and the music's fade-in
-    public const int FramesPerKey = 400;
+    private const int FramesPerKey = 400;
 
     public static void Main()
     {
