@@ -15,6 +15,8 @@ public static class Program
     {
         AddScenes();
         Load("TitleScreen");
+        // Its first frame starts the scene's scripts
+        Engine.Frame();
         Print();
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -188,6 +188,7 @@ namespace UnityEngine
 
         public void SetSiblingIndex(int index)
         {
+            // Roots keep their creation order
             if (parent is null)
             {
                 return;
