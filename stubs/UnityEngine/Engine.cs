@@ -47,15 +47,12 @@ namespace UnityEngine
             if (loading != null)
             {
                 destroying.AddRange(Roots.Where(root => !root.kept));
-            }
-            DestroyPending();
-            if (loading != null)
-            {
+                DestroyPending();
                 activeScene = loading;
                 loading = null;
                 scenes[activeScene]();
-                DestroyPending();
             }
+            DestroyPending();
         }
 
         // Empties the world
