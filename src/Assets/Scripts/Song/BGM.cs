@@ -42,15 +42,15 @@ public class BGM : MonoBehaviour
             gameObject.GetComponent<AudioSource>().volume = 0.0f;
         }
 
-        GameObject temp = GameObject.Find("Panel");
-        if (temp != null)
+        GameObject panel = GameObject.Find("Panel");
+        if (panel != null)
         {
             song_screen_state = true;
-            int temp_idx = temp.GetComponent<SongScroll>().scroll_list[2].GetComponent<SlotAnimation>().songIndex;
-            if (middle_idx != temp_idx)
+            int song_idx = panel.GetComponent<SongScroll>().scroll_list[2].GetComponent<SlotAnimation>().songIndex;
+            if (middle_idx != song_idx)
             {
-                middle_idx = temp_idx;
-                gameObject.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("song" + temp_idx.ToString() + "_preview");
+                middle_idx = song_idx;
+                gameObject.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("song" + song_idx.ToString() + "_preview");
             }
             if (!gameObject.GetComponent<AudioSource>().isPlaying)
             {
